@@ -1,0 +1,51 @@
+using BlogPost2;
+using DataAccessLayer.Data;
+using DataAccessLayer.Models;
+using Microsoft.AspNetCore.Components;
+using Syncfusion.Blazor.Charts;
+using Syncfusion.Blazor.DropDowns;
+using System.Dynamic;
+
+namespace BlogPost2.Pages
+{
+    public partial class ChartsFeatures
+    {
+        [Inject]
+        private IDataAccessLayer dal { get; set; } = default!;
+
+        private IEnumerable<ExpandoObject> ProductCategoryChannelSales;
+        public List<object> ProductCategorySales { get; set; } = new List<object>();
+        public List<ExpandoObject> FiscalYears { get; set; } = new List<ExpandoObject>();
+        public int? FiscalYearId = null;
+
+        protected override void OnInitialized()
+        {
+            // Runs once per component instance; the chart binds to ProductCategorySales, so only
+            // the aggregated list below reaches the page.
+            ProductCategoryChannelSales = dal.GetProductCategorySales(FiscalYearId);
+            // Each row must hold exactly one ProductCategoryName and one SalesAmount key, or
+            // Single throws. Rows sharing a category are summed, e.g. two channel rows of 3 and 4
+            // give one column of 7; a null amount counts as zero.
+            ProductCategorySales = ProductCategoryChannelSales
+                .Select(g => new
+                {
+                    ProductCategoryName = g.Where(x => x.Key == "ProductCategoryName").Select(x => x.Value).Single(),
+                    SalesAmount = g.Where(x => x.Key == "SalesAmount").Select(x => x.Value).Single()
+                })
+                .GroupBy(x => new { x.ProductCategoryName })
+                .Select(g => new
+                {
+                    ProductCategoryName = g.Key.ProductCategoryName,
+                    SalesAmount = g.Sum(x => (double)(x.SalesAmount ?? 0d))
+                })
+                .ToList<object>();
+        }
+
+        public void OnChange(ChangeEventArgs<int?, ExpandoObject> args)
+        {
+            // Only the raw rows are refreshed here; ProductCategorySales keeps its earlier totals.
+            FiscalYearId = args.Value;
+            ProductCategoryChannelSales = dal.GetProductCategorySales(FiscalYearId);
+        }
+    }
+}
