@@ -1,6 +1,5 @@
 using BlogPost2;
 using DataAccessLayer.Data;
-using DataAccessLayer.Models;
 using Microsoft.AspNetCore.Components;
 using Syncfusion.Blazor.Charts;
 using Syncfusion.Blazor.DropDowns;
@@ -23,14 +22,14 @@ namespace BlogPost2.Pages
             // Runs once per component instance; the chart binds to ProductCategorySales, so only
             // the aggregated list below reaches the page.
             ProductCategoryChannelSales = dal.GetProductCategorySales(FiscalYearId);
-            // Each row must hold exactly one ProductCategoryName and one SalesAmount key, or
+            // Each row must hold exactly one CategoryName and one ProductSales key, or
             // Single throws. Rows sharing a category are summed, e.g. two channel rows of 3 and 4
             // give one column of 7; a null amount counts as zero.
             ProductCategorySales = ProductCategoryChannelSales
                 .Select(g => new
                 {
-                    ProductCategoryName = g.Where(x => x.Key == "ProductCategoryName").Select(x => x.Value).Single(),
-                    SalesAmount = g.Where(x => x.Key == "SalesAmount").Select(x => x.Value).Single()
+                    ProductCategoryName = g.Where(x => x.Key == "CategoryName").Select(x => x.Value).Single(),
+                    SalesAmount = g.Where(x => x.Key == "ProductSales").Select(x => x.Value).Single()
                 })
                 .GroupBy(x => new { x.ProductCategoryName })
                 .Select(g => new
