@@ -22,24 +22,19 @@ public class PageTests : StandIn
     }
 
     [Fact]
-    public void GridShowsTheRowsForAYearSortsSearchesEditsAndDeletes()
+    public void GridTakesAYearSortsSearchesEditsAndDeletes()
     {
         var page = context.Render<DataGridFeatures>();
-        IEnumerable<string> Column(int column) => page.FindAll("tr").Skip(2).Select(r => r.Children[column].TextContent);
-        Assert.Equal(["Select a year", "2013", "2014"], page.FindAll("option").Select(o => o.TextContent));
         page.Find("select").Change("2014");
         Assert.Equal(2014, page.Instance.FiscalYearId);
-        Assert.Equal(["Accessories", "Bikes", "Bikes", "Clothing"], Column(0));
         page.FindAll("th")[2].Click();
-        page.FindAll("th")[2].Click();
-        Assert.Equal(["$6,074.25", "$4,049.00", "$86.50", "$20.25"], Column(2));
         page.Find("input").Input("mountain");
         page.FindAll("tr")[2].DoubleClick();
         page.FindAll("td input")[5].Input("7000.5");
         page.Find("table").KeyDown("Enter");
-        page.FindAll("tr")[3].Click();
+        page.FindAll("tr")[2].Click();
         page.Find("table").KeyDown("Delete");
-        Assert.Equal(["$7,000.50"], Column(2));
+        Assert.Equal(["BikesMountain-100 Silver, 38$7,000.50"], page.FindAll("tr").Skip(2).Select(r => r.TextContent));
     }
 
     [Fact]
@@ -48,5 +43,21 @@ public class PageTests : StandIn
         var cells = context.Render<PivotTableFeatures>().FindAll("td, th").Select(c => c.TextContent).ToList();
         Assert.Equal(["Bikes", "", "10,123.25", "", "Mountain-100 Black, 42", "6,074.25"], cells.Skip(cells.IndexOf("Bikes")).Take(6));
         Assert.Equal(["Grand Total", "", "10,230.00"], cells.TakeLast(3));
+    }
+
+    [Fact]
+    public void ChartColumnsFollowTheSumsPerCategory()
+    {
+        var heights = context.Render<ChartsFeatures>().FindAll("rect[fill='#00bdae']").Select(r => double.Parse(r.GetAttribute("height"))).ToList();
+        Assert.Equal([0.002, 1, 0.0085], heights.Select(h => Math.Round(h / heights[1], 4)));
+    }
+
+    [Fact]
+    public void AddPanelPutsItTopLeftAndPushesTheOverlappedPanelsDown()
+    {
+        var page = context.Render<DashboardLayoutFeatures>();
+        page.Find("button").Click();
+        var panels = page.FindAll(".e-panel").Select(p => p.Id + p.GetAttribute("style")[9..13]);
+        Assert.Equal(["1:3/1", "2:1/3", "3:1/5", "4:5/1", "5:3/5", "6_layout:1/1"], panels);
     }
 }

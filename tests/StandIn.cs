@@ -2,7 +2,7 @@ using DataAccessLayer.Data;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts the SQL Server stand-in once with AdventureWorks.sql and points GlobalConfig at it.
+// Starts the SQL Server stand-in with AdventureWorks.sql; GlobalConfig points at it.
 public abstract class StandIn
 {
     public static readonly string Sql = Path.Combine(AppContext.BaseDirectory, "../../../../001_DataAccessLayerData/sql/AdventureWorks.sql");

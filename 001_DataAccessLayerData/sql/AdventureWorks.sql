@@ -3,12 +3,12 @@ CREATE SCHEMA Sales
 GO
 CREATE SCHEMA Production
 GO
-CREATE TABLE [Sales].[SalesOrderHeader] ([SalesOrderID] INT PRIMARY KEY, [DueDate] DATETIME NOT NULL);
-CREATE TABLE [Sales].[SalesOrderDetail] ([SalesOrderID] INT NOT NULL, [ProductID] INT NOT NULL, [LineTotal] FLOAT NOT NULL);
-CREATE TABLE [Production].[ProductCategory] ([ProductCategoryID] INT PRIMARY KEY, [Name] NVARCHAR(50) NOT NULL);
-CREATE TABLE [Production].[ProductSubcategory] ([ProductSubcategoryID] INT PRIMARY KEY, [ProductCategoryID] INT NOT NULL);
-CREATE TABLE [Production].[Product] ([ProductID] INT PRIMARY KEY, [Name] NVARCHAR(50) NOT NULL, [ProductSubcategoryID] INT NULL);
-CREATE TABLE [Production].[TransactionHistory] ([TransactionID] INT PRIMARY KEY, [TransactionDate] DATETIME NOT NULL);
+CREATE TABLE [Sales].[SalesOrderHeader] ([SalesOrderID] INT PRIMARY KEY, [DueDate] DATETIME);
+CREATE TABLE [Sales].[SalesOrderDetail] ([SalesOrderID] INT, [ProductID] INT, [LineTotal] FLOAT);
+CREATE TABLE [Production].[ProductCategory] ([ProductCategoryID] INT PRIMARY KEY, [Name] NVARCHAR(50));
+CREATE TABLE [Production].[ProductSubcategory] ([ProductSubcategoryID] INT PRIMARY KEY, [ProductCategoryID] INT);
+CREATE TABLE [Production].[Product] ([ProductID] INT PRIMARY KEY, [Name] NVARCHAR(50), [ProductSubcategoryID] INT NULL);
+CREATE TABLE [Production].[TransactionHistory] ([TransactionID] INT PRIMARY KEY, [TransactionDate] DATETIME);
 
 INSERT INTO [Production].[ProductCategory] VALUES (1, N'Bikes'), (3, N'Clothing'), (4, N'Accessories');
 INSERT INTO [Production].[ProductSubcategory] VALUES (1, 1), (19, 3), (31, 4);

@@ -19,8 +19,9 @@ namespace BlogPost2.Pages
 
         protected override void OnInitialized()
         {
-            // Runs once per component instance; the chart binds to ProductCategorySales, so only
+            // Runs at start and on each year change; the chart binds to ProductCategorySales, so only
             // the aggregated list below reaches the page.
+            FiscalYears = dal.GetFiscalYears();
             ProductCategoryChannelSales = dal.GetProductCategorySales(FiscalYearId);
             // Each row must hold exactly one CategoryName and one ProductSales key, or
             // Single throws. Rows sharing a category are summed, e.g. two channel rows of 3 and 4
@@ -42,9 +43,8 @@ namespace BlogPost2.Pages
 
         public void OnChange(ChangeEventArgs<int?, ExpandoObject> args)
         {
-            // Only the raw rows are refreshed here; ProductCategorySales keeps its earlier totals.
             FiscalYearId = args.Value;
-            ProductCategoryChannelSales = dal.GetProductCategorySales(FiscalYearId);
+            OnInitialized();
         }
     }
 }

@@ -15,14 +15,6 @@ public class QuickReportContainer
 
 public static class QuickReportKit
 {
-    // Copies each row's column names and values into a new T.
-    public static List<T> ConvertToModel<T>(QuickReportObject<T> report, IEnumerable<object> rows) where T : IDictionary<string, object>, new()
-    {
-        return rows.Select(row =>
-        {
-            var model = new T();
-            foreach (var (key, value) in (IDictionary<string, object>)row) model[key] = value;
-            return model;
-        }).ToList();
-    }
+    public static List<T> ConvertToModel<T>(QuickReportObject<T> report, IEnumerable<object> rows) where T : IDictionary<string, object>, new() =>
+        rows.Select(row => { var model = new T(); foreach (var pair in (IDictionary<string, object>)row) model.Add(pair); return model; }).ToList();
 }

@@ -1,6 +1,5 @@
-// SQL Server stand-in, not the real server: speaks as much TDS 7.4 as System.Data.SqlClient needs with
-// Encrypt=false, on the loopback port given (default 1433), and runs each SQL batch on one in-memory
-// SQLite database, after the .sql files named on the command line.
+// SQL Server stand-in, not the real server: as much TDS 7.4 as System.Data.SqlClient needs (Encrypt=false) on the
+// loopback port given (default 1433), each batch run on one in-memory SQLite database after the .sql files named.
 using Microsoft.Data.Sqlite;
 using System.Globalization;
 using System.Net;
@@ -16,7 +15,7 @@ public class SqlServerStandIn
 {
     readonly SqliteConnection db = new("Data Source=:memory:");
 
-    // Runs the files' batches (split at GO lines), then serves clients; returns the port bound.
+    // Runs the files' batches, then serves clients; returns the port bound.
     public int Start(int port, IEnumerable<string> files)
     {
         db.Open();
@@ -42,7 +41,7 @@ public class SqlServerStandIn
         return command;
     }
 
-    // Reads each request until the client closes (the read then throws) and answers it in packets of at most 4096 bytes.
+    // Answers each request in packets of at most 4096 bytes until the client closes.
     void Serve(TcpClient client)
     {
         using var stream = client.GetStream();
@@ -127,7 +126,7 @@ public class SqlServerStandIn
         }
     }
 
-    // An ERROR token of class 16, so that the client throws a SqlException with the message.
+    // An ERROR token: the client throws a SqlException with the message.
     static void Error(BinaryWriter w, string message)
     {
         w.Write((byte)0xAA);

@@ -1,6 +1,5 @@
 // Stand-in for Syncfusion.Blazor, which no registry serves here: the members the pages use, in plain HTML and SVG.
-// A component's child tags register with it; its Later part renders a render pass after them (Later in Later for
-// nested tags), so it shows their current values.
+// Child tags register with their host, whose Later part renders a pass after them (Later in Later for nested tags).
 global using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 

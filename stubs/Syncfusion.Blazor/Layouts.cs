@@ -13,7 +13,7 @@ public class PanelModel
 
 public class DashboardLayoutPanels : Tag { }
 
-// Id also takes the ID spelling: component parameters match names whatever their case.
+// ID="1" binds to Id too: parameter names ignore case.
 public class DashboardLayoutPanel : Tag
 {
     [Parameter] public string Id { get; set; }
