@@ -1,6 +1,4 @@
-using Dapper;
 using DataAccessLayer.Data;
-using System.Data.SqlClient;
 using Xunit;
 
 public class DataAccessLayerTests : StandIn
@@ -10,7 +8,7 @@ public class DataAccessLayerTests : StandIn
     [Fact]
     public void SalesAreSummedPerProductAndOrderedByCategory()
     {
-        var rows = dal.GetProductCategorySales(null).Cast<IDictionary<string, object>>()
+        var rows = dal.GetProductCategorySales(2014).Cast<IDictionary<string, object>>()
             .Select(r => $"{r["CategoryName"]}/{r["ProductName"]}/{r["ProductSales"]}").ToList();
         Assert.Equal(["Accessories/Sport-100 Helmet, Red/20.25", "Bikes/Mountain-100 Black, 42/6074.25",
             "Bikes/Mountain-100 Silver, 38/4049", "Clothing/AWC Logo Cap/86.5"], rows);
@@ -23,11 +21,9 @@ public class DataAccessLayerTests : StandIn
     }
 
     [Fact]
-    public void NoSalesGiveTheMessageRow()
+    public void AYearWithoutSalesGivesTheMessageRow()
     {
-        GlobalConfig.ConnectionString = Connect(new SqlServerStandIn().Start(0, [Sql]));
-        new SqlConnection(GlobalConfig.ConnectionString).Execute("DELETE FROM [Sales].[SalesOrderDetail]");
-        var row = Assert.Single(dal.GetProductCategorySales(null));
+        var row = Assert.Single(dal.GetProductCategorySales(2013));
         Assert.Equal("no data returned", ((IDictionary<string, object>)row)["message"]);
     }
 }

@@ -41,15 +41,18 @@ public class PageTests : StandIn
     public void PivotSumsPerProductPerCategoryAndInAll()
     {
         var cells = context.Render<PivotTableFeatures>().FindAll("td, th").Select(c => c.TextContent).ToList();
-        Assert.Equal(["Bikes", "", "10,123.25", "", "Mountain-100 Black, 42", "6,074.25"], cells.Skip(cells.IndexOf("Bikes")).Take(6));
-        Assert.Equal(["Grand Total", "", "10,230.00"], cells.TakeLast(3));
+        Assert.Equal(["Bikes", "", "11,123.25", "", "Mountain-100 Black, 42", "7,074.25"], cells.Skip(cells.IndexOf("Bikes")).Take(6));
+        Assert.Equal(["Grand Total", "", "11,230.00"], cells.TakeLast(3));
     }
 
     [Fact]
     public void ChartColumnsFollowTheSumsPerCategory()
     {
-        var heights = context.Render<ChartsFeatures>().FindAll("rect[fill='#00bdae']").Select(r => double.Parse(r.GetAttribute("height"))).ToList();
-        Assert.Equal([0.002, 1, 0.0085], heights.Select(h => Math.Round(h / heights[1], 4)));
+        var page = context.Render<ChartsFeatures>();
+        var heights = page.FindAll("rect[fill='#00bdae']").Select(r => double.Parse(r.GetAttribute("height"))).ToList();
+        Assert.Equal([0.0018, 1, 0.0078], heights.Select(h => Math.Round(h / heights[1], 4)));
+        page.Find("select").Change("2013");
+        Assert.Equal("0", Assert.Single(page.FindAll("rect[fill='#00bdae']")).GetAttribute("height"));
     }
 
     [Fact]

@@ -30,7 +30,7 @@ namespace DataAccessLayer.Data
                             INNER JOIN [Production].[Product] AS [P] ON [SOD].[ProductID] = [P].[ProductID]
                             INNER JOIN [Production].[ProductSubcategory] AS [PS] ON [P].[ProductSubcategoryID] = [PS].[ProductSubcategoryID]
                             INNER JOIN [Production].[ProductCategory] AS [PC] ON [PS].[ProductCategoryID] = [PC].[ProductCategoryID]
-                        WHERE [SOH].[DueDate] = '2011-08-05'
+                        WHERE @fiscalYear IS NULL OR DATEPART(year, [SOH].[DueDate]) = @fiscalYear
                         GROUP BY [PC].[Name],[P].[Name]
                         ORDER BY [PC].[Name]";
 
@@ -41,7 +41,7 @@ namespace DataAccessLayer.Data
             reportObject.Container.Attributes.Add("class", "fiscalYearTable");
             reportObject.Container.Title = "Product Sales by Category";
 
-            var result = conn.Query(sql).ToList();
+            var result = conn.Query(sql, new { fiscalYear }).ToList();
             // The as cast gives null if the conversion does not return a List of ExpandoObject,
             // and the check below treats that like an empty list.
             var data = QuickReportKit.ConvertToModel(reportObject, result) as List<ExpandoObject>;

@@ -23,14 +23,14 @@ namespace BlogPost2.Pages
             // the aggregated list below reaches the page.
             FiscalYears = dal.GetFiscalYears();
             ProductCategoryChannelSales = dal.GetProductCategorySales(FiscalYearId);
-            // Each row must hold exactly one CategoryName and one ProductSales key, or
-            // Single throws. Rows sharing a category are summed, e.g. two channel rows of 3 and 4
+            // A row holds one CategoryName and one ProductSales key, or neither (the
+            // message row). Rows sharing a category are summed, e.g. two channel rows of 3 and 4
             // give one column of 7; a null amount counts as zero.
             ProductCategorySales = ProductCategoryChannelSales
                 .Select(g => new
                 {
-                    ProductCategoryName = g.Where(x => x.Key == "CategoryName").Select(x => x.Value).Single(),
-                    SalesAmount = g.Where(x => x.Key == "ProductSales").Select(x => x.Value).Single()
+                    ProductCategoryName = g.Where(x => x.Key == "CategoryName").Select(x => x.Value).SingleOrDefault(),
+                    SalesAmount = g.Where(x => x.Key == "ProductSales").Select(x => x.Value).SingleOrDefault()
                 })
                 .GroupBy(x => new { x.ProductCategoryName })
                 .Select(g => new

@@ -1,5 +1,5 @@
 // SQL Server stand-in, not the real server: as much TDS 7.4 as System.Data.SqlClient needs (Encrypt=false) on the
-// loopback port given (default 1433), each batch run on one in-memory SQLite database after the .sql files named.
+// loopback port given first, each batch run on one in-memory SQLite database after the .sql files named.
 using Microsoft.Data.Sqlite;
 using System.Globalization;
 using System.Net;
@@ -7,20 +7,18 @@ using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 
-var port = args.FirstOrDefault(a => a.All(char.IsDigit));
-new SqlServerStandIn().Start(port == null ? 1433 : int.Parse(port), args.Where(a => a != port));
+new SqlServerStandIn().Start(int.Parse(args[0]), args[1..]);
 Thread.Sleep(Timeout.Infinite);
 
 public class SqlServerStandIn
 {
     readonly SqliteConnection db = new("Data Source=:memory:");
 
-    // Runs the files' batches, then serves clients; returns the port bound.
     public int Start(int port, IEnumerable<string> files)
     {
         db.Open();
-        db.CreateFunction("DATEPART", (string part, string date) => DateTime.Parse(date, CultureInfo.InvariantCulture) is var d
-            ? part.ToLowerInvariant() switch { "year" => d.Year, "month" => d.Month, "day" => d.Day, _ => throw new ArgumentException(part) } : 0);
+        db.CreateFunction("DATEPART", (string part, string date) => part == "year"
+            ? DateTime.Parse(date, CultureInfo.InvariantCulture).Year : throw new ArgumentException(part));
         foreach (var file in files)
             foreach (var batch in Regex.Split(File.ReadAllText(file), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
                 Command(batch).ExecuteNonQuery();
@@ -41,7 +39,6 @@ public class SqlServerStandIn
         return command;
     }
 
-    // Answers each request in packets of at most 4096 bytes until the client closes.
     void Serve(TcpClient client)
     {
         using var stream = client.GetStream();
@@ -58,15 +55,17 @@ public class SqlServerStandIn
             var w = new BinaryWriter(new MemoryStream());
             if (head[0] == 0x12) // PRELOGIN: version 16, encryption not supported
                 w.Write([0, 0, 11, 0, 6, 1, 0, 17, 0, 1, 0xFF, 16, 0, 0, 0, 0, 0, 2]);
-            else if (head[0] == 0x10) // LOGIN7: any login is taken, LOGINACK for TDS 7.4
+            else if (head[0] == 0x10) // LOGIN7: any login is taken; LOGINACK, collation
             {
                 w.Write([0xAD, 22, 0, 1, 0x74, 0, 0, 4]);
                 Name(w, "SQLite");
-                w.Write([16, 0, 0, 0]);
+                w.Write([16, 0, 0, 0, 0xE3, 8, 0, 7, 5, 9, 4, 0xD0, 0, 0x34, 0]);
                 Done(w, 0, 0);
             }
             else if (head[0] == 1) // SQL batch: the text follows ALL_HEADERS
                 Batch(w, Encoding.Unicode.GetString(data.ToArray()[BitConverter.ToInt32(data.GetBuffer())..]));
+            else if (head[0] == 3) // RPC: each parameter's value put in the statement
+                Batch(w, Rpc(data.ToArray()));
             else Error(w, "TDS packet type " + head[0] + " is not supported");
             var bytes = ((MemoryStream)w.BaseStream).ToArray();
             for (int offset = 0, n; offset < bytes.Length; offset += n)
@@ -126,7 +125,17 @@ public class SqlServerStandIn
         }
     }
 
-    // An ERROR token: the client throws a SqlException with the message.
+    // sp_executesql: the statement, the parameter list, then INTN values.
+    static string Rpc(byte[] payload)
+    {
+        var r = new BinaryReader(new MemoryStream(payload[(BitConverter.ToInt32(payload) + 6)..]));
+        string Text() { r.ReadBytes(r.ReadByte() * 2 + 9); return Encoding.Unicode.GetString(r.ReadBytes(r.ReadUInt16())); }
+        var sql = Text();
+        for (Text(); r.BaseStream.Position < r.BaseStream.Length;) // name, then status, type and length skipped
+            sql = sql.Replace(Encoding.Unicode.GetString(r.ReadBytes(r.ReadByte() * 2 + 3)[..^3]), r.ReadByte() == 4 ? r.ReadInt32() + "" : "NULL");
+        return sql;
+    }
+
     static void Error(BinaryWriter w, string message)
     {
         w.Write((byte)0xAA);

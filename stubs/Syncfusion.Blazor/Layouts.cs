@@ -13,7 +13,6 @@ public class PanelModel
 
 public class DashboardLayoutPanels : Tag { }
 
-// ID="1" binds to Id too: parameter names ignore case.
 public class DashboardLayoutPanel : Tag
 {
     [Parameter] public string Id { get; set; }
