@@ -12,7 +12,7 @@ namespace BlogPost2.Pages
         [Inject]
         private IDataAccessLayer dal { get; set; } = default!;
 
-        private IEnumerable<ExpandoObject> ProductCategoryChannelSales;
+        private IEnumerable<ExpandoObject> ProductSalesRows;
         public List<object> ProductCategorySales { get; set; } = new List<object>();
         public List<ExpandoObject> FiscalYears { get; set; } = new List<ExpandoObject>();
         public int? FiscalYearId = null;
@@ -22,11 +22,11 @@ namespace BlogPost2.Pages
             // Runs at start and on each year change; the chart binds to ProductCategorySales, so only
             // the aggregated list below reaches the page.
             FiscalYears = dal.GetFiscalYears();
-            ProductCategoryChannelSales = dal.GetProductCategorySales(FiscalYearId);
+            ProductSalesRows = dal.GetProductCategorySales(FiscalYearId);
             // A row holds one CategoryName and one ProductSales key, or neither (the
-            // message row). Rows sharing a category are summed, e.g. two channel rows of 3 and 4
+            // message row). Rows sharing a category are summed, e.g. two product rows of 3 and 4
             // give one column of 7; a null amount counts as zero.
-            ProductCategorySales = ProductCategoryChannelSales
+            ProductCategorySales = ProductSalesRows
                 .Select(g => new
                 {
                     ProductCategoryName = g.Where(x => x.Key == "CategoryName").Select(x => x.Value).SingleOrDefault(),
