@@ -64,8 +64,8 @@ public class SqlServerStandIn
             }
             else if (head[0] == 1) // SQL batch: the text follows ALL_HEADERS
                 Batch(w, Encoding.Unicode.GetString(data.ToArray()[BitConverter.ToInt32(data.GetBuffer())..]));
-            else if (head[0] == 3) // RPC: each parameter's value put in the statement
-                Batch(w, Rpc(data.ToArray()));
+            else if (head[0] == 3) // RPC: the statement run with its parameters bound
+                Rpc(w, data.ToArray());
             else Error(w, "TDS packet type " + head[0] + " is not supported");
             var bytes = ((MemoryStream)w.BaseStream).ToArray();
             for (int offset = 0, n; offset < bytes.Length; offset += n)
@@ -78,13 +78,15 @@ public class SqlServerStandIn
     }
 
     // Each result set as COLMETADATA, ROWs and DONE: integers as INTN 4, reals as FLTN 8, the rest NVARCHAR.
-    void Batch(BinaryWriter w, string sql)
+    void Batch(BinaryWriter w, string sql, params SqliteParameter[] parameters)
     {
         try
         {
             lock (db)
             {
-                using var reader = Command(sql).ExecuteReader();
+                var command = Command(sql);
+                command.Parameters.AddRange(parameters);
+                using var reader = command.ExecuteReader();
                 do
                 {
                     if (reader.FieldCount == 0) continue;
@@ -126,14 +128,14 @@ public class SqlServerStandIn
     }
 
     // sp_executesql: the statement, the parameter list, then INTN values.
-    static string Rpc(byte[] payload)
+    void Rpc(BinaryWriter w, byte[] payload)
     {
         var r = new BinaryReader(new MemoryStream(payload[(BitConverter.ToInt32(payload) + 6)..]));
         string Text() { r.ReadBytes(r.ReadByte() * 2 + 9); return Encoding.Unicode.GetString(r.ReadBytes(r.ReadUInt16())); }
-        var sql = Text();
+        var (sql, parameters) = (Text(), new List<SqliteParameter>());
         for (Text(); r.BaseStream.Position < r.BaseStream.Length;) // name, then status, type and length skipped
-            sql = sql.Replace(Encoding.Unicode.GetString(r.ReadBytes(r.ReadByte() * 2 + 3)[..^3]), r.ReadByte() == 4 ? r.ReadInt32() + "" : "NULL");
-        return sql;
+            parameters.Add(new(Encoding.Unicode.GetString(r.ReadBytes(r.ReadByte() * 2 + 3)[..^3]), r.ReadByte() == 4 ? r.ReadInt32() : DBNull.Value));
+        Batch(w, sql, [.. parameters]);
     }
 
     static void Error(BinaryWriter w, string message)
